@@ -36,6 +36,8 @@ public partial class App
     public static LocalVersionConfig LocalVersionConfig { get; } = new();
     public static RemoteVersionConfig RemoteVersionConfig { get; } = new();
 
+    public static Player Player { get; private set; } = new();
+
     public static int TotalSize { get; set; }
     public static int CurrentSize { get; set; }
     public static int TotalFiles { get; set; }
@@ -142,7 +144,7 @@ public partial class App
 		var logPath = Utils.CombinePath(gameDataFolderPath, "LogsLauncher");
 		var error = new Error();
 
-		Log = new Framework.Logger();
+		Log = new Framework.Logger(LauncherLogFileName);
 		if (!Log.Init(logPath, ref error))
 		{
 			var result = MessageBox.Show("Error while initializing logger: " + error.Message,
@@ -229,6 +231,27 @@ public partial class App
         Commander.RegisterCommand<LoadRemoteVersionConfig>(new LoadRemoteVersionConfigFactory());
         Commander.RegisterCommand<HideLoadingInMainWindow>(new HideLoadingInMainWindowFactory());
         Commander.RegisterCommand<SetVisibleLoadingInMainWindow>(new SetVisibleLoadingInMainWindowFactory());
+        Commander.RegisterCommand<MobileGetTokenEmail>(new MobileGetTokenEmailFactory());
+        Commander.RegisterCommand<MobileGetTokenFb>(new MobileGetTokenFbFactory());
+        Commander.RegisterCommand<MobileRegisterEmailPassword>(new MobileRegisterEmailPasswordFactory());
+        Commander.RegisterCommand<MobileGetTethers>(new MobileGetTethersFactory());
+        Commander.RegisterCommand<MobileChangeEmailPassword>(new MobileChangeEmailPasswordFactory());
+        Commander.RegisterCommand<MobileResetEmailPassword>(new MobileResetEmailPasswordFactory());
+        Commander.RegisterCommand<MobileSetTether>(new MobileSetTetherFactory());
+        Commander.RegisterCommand<MobileTetherConfirm>(new MobileTetherConfirmFactory());
+        Commander.RegisterCommand<Logout>(new LogoutFactory());
+        Commander.RegisterCommand<OpenAuthWindow>(new OpenAuthWindowFactory());
+        Commander.RegisterCommand<OpenForgotWindow>(new OpenForgotWindowFactory());
+        Commander.RegisterCommand<WriteUserData>(new WriteUserDataFactory());
+        Commander.RegisterCommand<ReadUserData>(new ReadUserDataFactory());
+    }
+
+    /// <summary>
+    /// Forgets the signed-in player, e.g. at log-out.
+    /// </summary>
+    public static void ResetPlayer()
+    {
+        Player = new Player();
     }
     /// <summary>
     /// Only logs the exception; it does not keep the process from terminating.

@@ -38,6 +38,15 @@ namespace Launcher
             }
 
             /// <summary>
+            /// The shell's ShellLink COM class (CLSID_ShellLink).
+            /// </summary>
+            [ComImport]
+            [Guid("00021401-0000-0000-C000-000000000046")]
+            internal class shl_link
+            {
+            }
+
+            /// <summary>
             /// Members must follow the native IShellLinkW vtable order exactly. COM calls go by
             /// slot, so inserting, removing or reordering a method makes calls land on the wrong
             /// entry.

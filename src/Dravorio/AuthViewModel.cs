@@ -7,14 +7,24 @@ using Valrorix.Dravorio.Generated;
 
 namespace Launcher.Dravorio
 {
-	public struct MobileResetEmailPassword
+	public struct Logout
 	{
-		public readonly string Email;
+	}
 
-		public MobileResetEmailPassword(string email)
-		{
-			Email = email;
-		}
+	public struct OpenForgotWindow
+	{
+	}
+
+	public struct OpenAuthWindow
+	{
+	}
+
+	public struct WriteUserData
+	{
+	}
+
+	public struct ReadUserData
+	{
 	}
 
 	class LogoutFactory : IFactory<ICommand>
@@ -184,7 +194,7 @@ namespace Launcher.Dravorio
 
 			protected override void HandleExecute()
 			{
-				// This reads from UserDataPath, while WriteUserData and Logout build the path from
+				// UserDataPath is the file that WriteUserData and Logout build from
 				// GameDataFolderPath and "User.json".
 				string filePath = LauncherUtils.UserDataPath;
 				// With no saved file the player is left as it is, with no sign-in.

@@ -190,7 +190,7 @@ namespace Launcher.Dravorio
 
             SettingsButton.OnClick += () =>
             {
-                SettingsWindow settingsWindow = new SettingsWindow();
+                AccountWindow settingsWindow = new AccountWindow();
                 settingsWindow.Owner = this;
                 // ShowDialog blocks, so the dropdown is collapsed only after the settings window
                 // closes.
@@ -315,7 +315,7 @@ namespace Launcher.Dravorio
             if (InstallProcessBar == null)
                 return;
             
-            InstallProcessBar.Value = App.CurrentSize;
+            InstallProcessBar.Value = App.TotalSize > 0 ? (double) App.CurrentSize / App.TotalSize : 0;
         }
 
         private void UpdateDownloadSpeed()

@@ -135,6 +135,8 @@ namespace Launcher.Dravorio
 					{
 						int curProcId = Process.GetCurrentProcess().Id;
 						Process.Start(updaterLocation, string.Format(@"{0} ""{1}"" ""{2}""", curProcId, currentLauncherLocation, downloadTo));
+						// The updater waits for this process to end before it replaces the launcher.
+						Application.Current.Shutdown();
 					}
 					catch (Exception ex)
 					{

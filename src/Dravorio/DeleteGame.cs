@@ -1,0 +1,6 @@
+namespace Launcher.Dravorio
+{
+    public struct DeleteGame
+    {
+    }
+}

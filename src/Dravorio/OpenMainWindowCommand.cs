@@ -1,0 +1,43 @@
+using System.Windows;
+using Launcher.Framework;
+
+namespace Launcher.Dravorio
+{
+    public struct OpenMainWindow
+    {
+    }
+
+    public class OpenMainWindowFactory : IFactory<ICommand>
+    {
+        public ICommand Create()
+        {
+            return new OpenMainWindowCommand();
+        }
+
+        /// <summary>
+        /// Reads the saved session first; a player who is not signed in gets the sign-in window,
+        /// which runs this command again after a sign-in.
+        /// </summary>
+        private class OpenMainWindowCommand : LocalCommand<OpenMainWindow>
+        {
+            protected override bool HandleInit(ref OpenMainWindow data)
+            {
+                return true;
+            }
+
+            protected override void HandleExecute()
+            {
+                Commander.Execute<ReadUserData>();
+                if (!App.Player.IsLoggedIn)
+                {
+                    Commander.Execute<OpenAuthWindow>();
+                    return;
+                }
+
+                var mainWindow = new MainWindow();
+                Application.Current.MainWindow = mainWindow;
+                mainWindow.Show();
+            }
+        }
+    }
+}

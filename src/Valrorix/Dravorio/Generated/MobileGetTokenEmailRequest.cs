@@ -1,0 +1,116 @@
+using Valrorix.Dravorio;
+using System;
+using System.Text;
+
+namespace Valrorix.Dravorio.Generated
+{   /// <summary>
+    /// Struct MobileGetTokenEmailRequest.
+    /// Implements the <see cref="Valrorix.Dravorio.IJsonSerializable" />
+    /// Implements the <see cref="Valrorix.Dravorio.IJsonDeserializable" />
+    /// </summary>
+	/// <see cref="Valrorix.Dravorio.IJsonSerializable" />
+    /// <see cref="Valrorix.Dravorio.IJsonDeserializable" />
+
+    public struct MobileGetTokenEmailRequest : IJsonSerializable, IJsonDeserializable
+    {
+		/// <summary>
+        /// Gets or sets the email.
+        /// </summary>
+        /// <value>The email.</value>
+        public string Email;
+		/// <summary>
+        /// Gets or sets the password.
+        /// </summary>
+        /// <value>The password.</value>
+        public string Password;
+		/// <summary>
+        /// Gets or sets the current entry point.
+        /// </summary>
+        /// <value>The current entry point.</value>
+        public string Current_entry_point;
+		/// <summary>
+        /// Gets or sets the locale.
+        /// </summary>
+        /// <value>The locale.</value>
+        public string Locale;
+
+		/// <summary>
+        /// Serializes the specified serializer.
+        /// </summary>
+        /// <param name="serializer">The serializer.</param>
+        /// <returns>JSONNode.</returns>
+        public SimpleJSON.JSONNode Serialize(JsonSerializer serializer)
+        {
+            var jsonNode = new SimpleJSON.JSONObject();
+            {
+                var node = serializer.Serialize(Email);
+                jsonNode.Add("email", node);
+            }
+            {
+                var node = serializer.Serialize(Password);
+                jsonNode.Add("password", node);
+            }
+            {
+                var node = serializer.Serialize(Current_entry_point);
+                jsonNode.Add("current_entry_point", node);
+            }
+            {
+                var node = serializer.Serialize(Locale);
+                jsonNode.Add("locale", node);
+            }
+            return jsonNode;
+        }
+
+		/// <summary>
+        /// Deserializes the specified deserializer.
+        /// </summary>
+        /// <param name="deserializer">The deserializer.</param>
+        /// <param name="node">The node.</param>
+        public void Deserialize(JsonDeserializer deserializer, SimpleJSON.JSONNode node)
+        {
+            {
+                var currentNode = node["email"];
+                if (currentNode != null)
+                {
+                    deserializer.Deserialize(currentNode, out Email);
+                }
+            }
+            {
+                var currentNode = node["password"];
+                if (currentNode != null)
+                {
+                    deserializer.Deserialize(currentNode, out Password);
+                }
+            }
+            {
+                var currentNode = node["current_entry_point"];
+                if (currentNode != null)
+                {
+                    deserializer.Deserialize(currentNode, out Current_entry_point);
+                }
+            }
+            {
+                var currentNode = node["locale"];
+                if (currentNode != null)
+                {
+                    deserializer.Deserialize(currentNode, out Locale);
+                }
+            }
+        }
+
+		/// <summary>
+        /// Returns a <see cref="System.String" /> that represents this instance.
+        /// </summary>
+        /// <returns>A <see cref="System.String" /> that represents this instance.</returns>
+        public override string ToString()
+        {
+            var resultString = new StringBuilder();
+            resultString.Append("{");
+            resultString.Append("Email=").Append(Email).Append(", ");
+            resultString.Append("Password=").Append(Password).Append(", ");
+            resultString.Append("Current_entry_point=").Append(Current_entry_point).Append(", ");
+            resultString.Append("Locale=").Append(Locale).Append("}");
+            return resultString.ToString();
+        }
+    }
+}
