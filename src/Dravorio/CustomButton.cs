@@ -48,6 +48,9 @@ namespace Launcher.Dravorio
         protected override void OnMouseLeftButtonDown(MouseButtonEventArgs e)
         {
             base.OnMouseLeftButtonDown(e);
+            // Handled here, so MainWindow's window-wide MouseDown doesn't close the language
+            // menu before a LanguageButton in it gets its click.
+            e.Handled = true;
             _pressed = true;
         }
 
@@ -64,8 +67,16 @@ namespace Launcher.Dravorio
             {
                 _pressed = false;
                 e.Handled = true;
-                OnClick?.Invoke();
+                TriggerClick();
             }
+        }
+
+        /// <summary>
+        /// Raises OnClick as a mouse click would, e.g. when Enter is pressed in a form.
+        /// </summary>
+        public void TriggerClick()
+        {
+            OnClick?.Invoke();
         }
     }
 }
