@@ -28,15 +28,16 @@ namespace Launcher.Tests
         }
 
         [Fact]
-        public void Deserialize_LeavesFieldsOfMissingKeys()
+        public void Deserialize_LeavesFieldsOfMissingKeys_AndReadsNullAsNull()
         {
-            var settings = new UnitySettingsData { Width = 800, Height = 1, Locale = "ru_RU" };
+            var settings = new UnitySettingsData { Width = 800, Height = 1, Locale = "ru_RU", PreloaderBackgroundLinkage = "bg" };
 
-            settings.Deserialize(new JsonDeserializer(), JSON.Parse("{\"height\":600}"));
+            settings.Deserialize(new JsonDeserializer(), JSON.Parse("{\"height\":600,\"preloaderBackgroundLinkage\":null}"));
 
             Assert.Equal(600u, settings.Height);
             Assert.Equal(800u, settings.Width);
             Assert.Equal("ru_RU", settings.Locale);
+            Assert.Null(settings.PreloaderBackgroundLinkage);
         }
 
         [Fact]
