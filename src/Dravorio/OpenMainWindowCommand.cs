@@ -16,7 +16,8 @@ namespace Launcher.Dravorio
 
         /// <summary>
         /// Reads the saved session first; a player who is not signed in gets the sign-in window,
-        /// which runs this command again after a sign-in.
+        /// which runs this command again after a sign-in. A second sign-in window that Logout
+        /// opened closes itself on load.
         /// </summary>
         private class OpenMainWindowCommand : LocalCommand<OpenMainWindow>
         {
@@ -28,6 +29,12 @@ namespace Launcher.Dravorio
             protected override void HandleExecute()
             {
                 Commander.Execute<ReadUserData>();
+                if (App.Player.IsLoggedIn)
+                {
+                    // The linked accounts aren't saved with the session. A session the server no
+                    // longer accepts is logged out here (MobileGetTethers' code 13).
+                    Commander.Execute<MobileGetTethers>();
+                }
                 if (!App.Player.IsLoggedIn)
                 {
                     Commander.Execute<OpenAuthWindow>();
