@@ -1,14 +1,12 @@
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Documents;
-using System.Windows.Input;
 using Launcher.Framework;
 
 namespace Launcher.Dravorio
 {
     /// <summary>
     /// A check box with its text in a separate TextBlock, so hyperlinks in the text stay
-    /// clickable. Clicking the text outside a hyperlink toggles the box.
+    /// clickable.
     /// </summary>
     public class CustomCheckbox : ContentControl
     {
@@ -25,7 +23,6 @@ namespace Launcher.Dravorio
                 TextWrapping = TextWrapping.Wrap,
                 VerticalAlignment = VerticalAlignment.Center,
             };
-            Label.MouseLeftButtonUp += OnLabelClicked;
             // Only the inner check box takes keyboard focus.
             Focusable = false;
 
@@ -50,24 +47,11 @@ namespace Launcher.Dravorio
         public bool Value
         {
             get { return _checkBox.IsChecked == true; }
-            set { _checkBox.IsChecked = value; }
         }
 
         public void ShowTooltip(string text)
         {
             ViewUtils.ShowTooltip(this, text);
-        }
-
-        private void OnLabelClicked(object sender, MouseButtonEventArgs e)
-        {
-            for (var element = e.OriginalSource as TextElement; element != null; element = element.Parent as TextElement)
-            {
-                if (element is Hyperlink)
-                {
-                    return;
-                }
-            }
-            Value = !Value;
         }
     }
 }
