@@ -53,22 +53,8 @@ namespace Launcher.Dravorio
             WindowTitle.Text = LionKeys.AccountTextWindowTitle;
 
             // Close button
-            CloseButton.OnClick += delegate
-            {
-                var opacityAnimation = new DoubleAnimation
-                {
-                    From = 1,
-                    To = 0,
-                    Duration = TimeSpan.FromSeconds(0.1)
-                };
-                // Close runs only after the 0.1 s fade-out completes.
-                opacityAnimation.Completed += delegate
-                {
-                    Opacity = 0;
-                    Close();
-                };
-                BeginAnimation(OpacityProperty, opacityAnimation);
-            };
+            CloseButton.OnClick -= OnCloseButtonClicked;
+            CloseButton.OnClick += OnCloseButtonClicked;
 
             RefreshAccountGrid();
             RefreshDeleteGameGrid();
@@ -136,7 +122,8 @@ namespace Launcher.Dravorio
         {
             AccountLoggedInLabel.Text = LionKeys.AccountTextYouLoggedInWith;
             ExitButton.Text = LionKeys.AccountButtonLogout;
-            ExitButton.OnClick += delegate { Commander.Execute<Logout>(); };
+            ExitButton.OnClick -= OnExitButtonClicked;
+            ExitButton.OnClick += OnExitButtonClicked;
             if (App.Player == null)
             {
                 return;
@@ -291,16 +278,41 @@ namespace Launcher.Dravorio
         private void RefreshDeleteGameGrid()
         {
             DeleteGameLabel.Text = LionKeys.DeleteButtonDeleteGame;
-            DeleteButton.OnClick += delegate
-            {
-                var window = new ConfirmWindow(LionKeys.DeleteTextAreYouSure, LionKeys.DeleteButtonDelete,
-                    delegate { Commander.Execute<DeleteGame>(); })
-                {Owner = this};
+            DeleteButton.OnClick -= OnDeleteButtonClicked;
+            DeleteButton.OnClick += OnDeleteButtonClicked;
+        }
 
-                // ShowDialog blocks until the confirm window closes. DeleteGame runs only through
-                // the confirm callback.
-                window.ShowDialog();
+        private void OnCloseButtonClicked()
+        {
+            var opacityAnimation = new DoubleAnimation
+            {
+                From = 1,
+                To = 0,
+                Duration = TimeSpan.FromSeconds(0.1)
             };
+            // Close runs only after the 0.1 s fade-out completes.
+            opacityAnimation.Completed += delegate
+            {
+                Opacity = 0;
+                Close();
+            };
+            BeginAnimation(OpacityProperty, opacityAnimation);
+        }
+
+        private void OnExitButtonClicked()
+        {
+            Commander.Execute<Logout>();
+        }
+
+        private void OnDeleteButtonClicked()
+        {
+            var window = new ConfirmWindow(LionKeys.DeleteTextAreYouSure, LionKeys.DeleteButtonDelete,
+                delegate { Commander.Execute<DeleteGame>(); })
+            {Owner = this};
+
+            // ShowDialog blocks until the confirm window closes. DeleteGame runs only through
+            // the confirm callback.
+            window.ShowDialog();
         }
 
         private void RefreshSuidGrid()
@@ -410,7 +422,7 @@ namespace Launcher.Dravorio
                 var button = new NetworkButton(
                     manager.Value,
                     res => { },
-                    NetworkButton.ClickLogic.SetTether);
+                    NetworkButton.ClickLogic.SetTether) {Width = 32, Height = 32};
                 SocialList.Children.Add(button);
             }
             if (!hasSocials)
