@@ -54,7 +54,10 @@ public partial class App
         try
         {
 	        if (!InitLog())
+	        {
 		        Shutdown(1);
+		        return;
+	        }
         }
         catch (Exception exception)
         {
@@ -62,6 +65,7 @@ public partial class App
 				"ERROR", MessageBoxButton.OK, MessageBoxImage.Error);
 	        if (result == MessageBoxResult.OK)
 		        Shutdown(1);
+	        return;
         }
 
         try

@@ -98,6 +98,7 @@ namespace Launcher.Dravorio
         {
             AccountLinkedGrid.Visibility = Visibility.Visible;
             AccountNotLinkedGrid.Visibility = Visibility.Hidden;
+            LoginViaGrid.Visibility = Visibility.Visible;
 
             RefreshLoginViaGrid();
 
@@ -176,7 +177,8 @@ namespace Launcher.Dravorio
             if (LoginViaGrid.Visibility == Visibility.Visible)
             {
                 // LoginViaGrid and AccountLinkedGrid overlap in one cell. The top margin pushes
-                // the password section below the social list.
+                // the password section below the social list, measured with its new buttons.
+                UpdateLayout();
                 AccountLinkedGrid.Margin = new Thickness(0, LoginViaGrid.ActualHeight, 0, 0);
             }
             ChangePasswordTitle.Text = LionKeys.AccountChangePasswordTitle;
@@ -366,7 +368,7 @@ namespace Launcher.Dravorio
                             _pinSent = true;
                             Refresh();
                         },
-                        (code, message) => AccountNotLinkedPinInput.ShowTooltip(LionKeys.AccountTextWrongEmail));
+                        (code, message) => AccountNotLinkedEmailInput.ShowTooltip(LionKeys.AccountTextWrongEmail));
                 }
             }
             else

@@ -94,13 +94,13 @@ namespace Launcher.Dravorio
 			double bodyHeight = 254;
 
 			double additionalHeight = 0.0;
-			// ActualHeight comes from the last completed layout pass, not from the visibility just
-			// set.
+			// ActualHeight comes from the last completed layout pass, which RefreshState runs after
+			// setting the visibilities.
 			if (LoginRegisterGrid.Visibility == Visibility.Visible) {
 				additionalHeight += LoginRegisterGrid.ActualHeight;
 			}
-			if (ForgotPasswordButton.Visibility == Visibility.Visible) {
-				additionalHeight += ForgotPasswordButton.ActualHeight;
+			if (ForgotPasswordButtonGrid.Visibility == Visibility.Visible) {
+				additionalHeight += ForgotPasswordButtonGrid.ActualHeight;
 			}
 			if (LoginWithGrid.Visibility == Visibility.Visible) {
 				additionalHeight += LoginWithGrid.ActualHeight;
@@ -155,6 +155,7 @@ namespace Launcher.Dravorio
 					break;
 				}
 			}
+			UpdateLayout();
 			RefreshWindowSize(false);
 		}
 
@@ -166,6 +167,7 @@ namespace Launcher.Dravorio
 
 			ResetPasswordGrid.Visibility = Visibility.Collapsed;
 			RegisterCheckboxesGrid.Visibility = Visibility.Collapsed;
+			UpdateLayout();
 
 			// All sections share one cell of BodyGrid, so each one is pushed down by a top margin
 			// equal to the heights of the sections above it.
@@ -185,6 +187,7 @@ namespace Launcher.Dravorio
 
 			ForgotPasswordButtonGrid.Visibility = Visibility.Collapsed;
 			ResetPasswordGrid.Visibility = Visibility.Collapsed;
+			UpdateLayout();
 
 			// In register mode the social row sits directly under the form, and the checkboxes sit
 			// under both.

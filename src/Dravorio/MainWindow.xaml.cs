@@ -361,10 +361,17 @@ namespace Launcher.Dravorio
             {
                 string startFile = Utils.CombinePath(installPath, "Triumph.exe");
                 App.Log.Info("[MainWindow::OnPlayButtonPressed] Starting game at path: " + startFile);
-                // Process.Start throws if the executable is missing, and then Shutdown is not
-                // reached. The application only exits after a successful start.
-                Process.Start(startFile, "--launcher");
-                System.Windows.Application.Current.Shutdown();
+                // Process.Start throws if the executable is missing; that is logged and Shutdown
+                // is not reached. The application only exits after a successful start.
+                try
+                {
+                    Process.Start(startFile, "--launcher");
+                    System.Windows.Application.Current.Shutdown();
+                }
+                catch (Exception exception)
+                {
+                    App.Log.Error(exception);
+                }
             }
             else
             {

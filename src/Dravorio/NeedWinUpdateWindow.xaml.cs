@@ -15,15 +15,15 @@ namespace Launcher.Dravorio
 		}
 
         /// <summary>
-        /// IntPtr.Size is 8 only in a 64-bit process, so this reports the process's bitness and
-        /// picks the x64 package only then.
+        /// The update package must match the OS, not the process: a 32-bit launcher on 64-bit
+        /// Windows still gets the x64 package.
         /// </summary>
-        private static readonly bool Is64BitProcess = (IntPtr.Size == 8);
+        private static readonly bool Is64BitOperatingSystem = Environment.Is64BitOperatingSystem;
 
         private void UpdateNET_MouseUp(object sender, MouseButtonEventArgs e)
         {
             String path = "http://download.microsoft.com/download/6/8/0/680ee424-358c-4fdf-a0de-b45dee07b711/windows6.1-kb3154518-x86.msu";
-            if (Is64BitProcess)
+            if (Is64BitOperatingSystem)
             {
                 path = "http://download.microsoft.com/download/6/8/0/680ee424-358c-4fdf-a0de-b45dee07b711/windows6.1-kb3154518-x64.msu";
             }
@@ -34,7 +34,7 @@ namespace Launcher.Dravorio
         private void UpdateD3D_MouseUp(object sender, MouseButtonEventArgs e)
         {
             String path = "https://download.microsoft.com/download/1/4/9/14936FE9-4D16-4019-A093-5E00182609EB/Windows6.1-KB2670838-x86.msu";
-            if (Is64BitProcess)
+            if (Is64BitOperatingSystem)
             {
                 path = "https://download.microsoft.com/download/1/4/9/14936FE9-4D16-4019-A093-5E00182609EB/Windows6.1-KB2670838-x64.msu";
             }
