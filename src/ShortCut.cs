@@ -34,7 +34,7 @@ namespace Launcher
         {
             internal static ShellLink.IShellLinkW CreateShellLink()
             {
-                return (ShellLink.IShellLinkW)(new ShellLink.shl_link());
+                return (ShellLink.IShellLinkW)(new ShellLink.CShellLink());
             }
 
             /// <summary>
@@ -42,7 +42,7 @@ namespace Launcher
             /// </summary>
             [ComImport]
             [Guid("00021401-0000-0000-C000-000000000046")]
-            internal class shl_link
+            internal class CShellLink
             {
             }
 

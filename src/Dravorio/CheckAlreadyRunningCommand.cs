@@ -16,7 +16,7 @@ namespace Launcher.Dravorio
 
         class CheckAlreadyRunningCommand : LocalCommand<CheckAlreadyRunning>
         {
-	        protected override bool HandleInit(ref Dravorio.CheckAlreadyRunning data)
+	        protected override bool HandleInit(ref CheckAlreadyRunning data)
 	        {
 		        return true;
 	        }

@@ -14,12 +14,12 @@ namespace Launcher.Dravorio
     {
         public ICommand Create()
         {
-            return new CopyRegistryData();
+            return new CopyRegistryDataCommand();
         }
 
-        class CopyRegistryData : LocalCommand<Dravorio.CopyRegistryData>
+        class CopyRegistryDataCommand : LocalCommand<CopyRegistryData>
         {
-            protected override bool HandleInit(ref Dravorio.CopyRegistryData data)
+            protected override bool HandleInit(ref CopyRegistryData data)
             {
                 return true;
             }

@@ -9,15 +9,15 @@ namespace Launcher.Dravorio
   {
     public ICommand Create()
     {
-      return new _MobileSetTetherCommand();
+      return new MobileSetTetherCommand();
     }
 
 
-    private class _MobileSetTetherCommand : WebCommand<MobileSetTether, MobileSetTetherRequest, MobileSetTetherResponse>
+    private class MobileSetTetherCommand : WebCommand<MobileSetTether, MobileSetTetherRequest, MobileSetTetherResponse>
     {
       private string _email;
 
-      public _MobileSetTetherCommand() : base("MobileSetTether")
+      public MobileSetTetherCommand() : base("MobileSetTether")
       {
       }
 

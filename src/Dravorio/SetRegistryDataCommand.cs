@@ -18,18 +18,14 @@ namespace Launcher.Dravorio
     {
         public ICommand Create()
         {
-            return new SetRegistryData();
+            return new SetRegistryDataCommand();
         }
 
-        /// <summary>
-        /// This class shares its name with the payload struct, so the struct is referred to as
-        /// Dravorio.SetRegistryData inside it.
-        /// </summary>
-        class SetRegistryData : LocalCommand<Dravorio.SetRegistryData>
+        class SetRegistryDataCommand : LocalCommand<SetRegistryData>
         {
             private string _installLocation;
             
-            protected override bool HandleInit(ref Dravorio.SetRegistryData data)
+            protected override bool HandleInit(ref SetRegistryData data)
             {
                 _installLocation = data.InstallLocation;
                 return true;
