@@ -186,9 +186,9 @@ public partial class App
             {
                 if (stream != null)
                 {
-                    var binaryReader = new byte[stream.Length];
-                    stream.Read(binaryReader, 0, (int)stream.Length);
-                    var configContent = Encoding.UTF8.GetString(binaryReader, 0, (int)stream.Length);
+                    var buffer = new byte[stream.Length];
+                    stream.Read(buffer, 0, (int)stream.Length);
+                    var configContent = Encoding.UTF8.GetString(buffer, 0, (int)stream.Length);
                     WebConfig = new Json<UnityConfig>(configContent).Data;
                 }
                 else

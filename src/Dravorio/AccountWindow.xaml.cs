@@ -412,9 +412,9 @@ namespace Launcher.Dravorio
 
             NetworksManager networks = App.NetworkManager;
             var hasSocials = false;
-            foreach (var manager in networks.Networks)
+            foreach (var network in networks.Networks)
             {
-                EntryPointType entryPointType = EntryPointTypeUtils.FromNetworkType(manager.Key);
+                EntryPointType entryPointType = EntryPointTypeUtils.FromNetworkType(network.Key);
                 if ((App.Player.EntryPoint == entryPointType) ||
                     !App.Player.HasTether(entryPointType))
                 {
@@ -422,7 +422,7 @@ namespace Launcher.Dravorio
                 }
                 hasSocials = true;
                 var button = new NetworkButton(
-                    manager.Value,
+                    network.Value,
                     res => { },
                     NetworkButton.ClickLogic.SetTether) {Width = 32, Height = 32};
                 SocialList.Children.Add(button);

@@ -85,12 +85,12 @@ namespace Launcher.Dravorio
 
 		/// <summary>
 		/// Sums the heights of the visible sections and sizes BodyGrid and the window to fit. The
-		/// local "width" is added as the 100-unit header row. Example: body 254 plus sections of
+		/// 100-unit header row is added for the window. Example: body 254 plus sections of
 		/// 200 gives BodyGrid 454 and window 554.
 		/// </summary>
 		private void RefreshWindowSize (bool animated)
 		{
-			double width = 100;
+			double headerHeight = 100;
 			double bodyHeight = 254;
 
 			double additionalHeight = 0.0;
@@ -124,14 +124,14 @@ namespace Launcher.Dravorio
 				DoubleAnimation windowAnimation = new DoubleAnimation
 				{
 					From = this.ActualHeight,
-					To = bodyHeight + additionalHeight + width,
+					To = bodyHeight + additionalHeight + headerHeight,
 					Duration = TimeSpan.FromSeconds(AnimationTime)
 				};
 				this.BeginAnimation(HeightProperty, windowAnimation);
 			}
 			else {
 				BodyGrid.Height = bodyHeight + additionalHeight;
-				this.Height = bodyHeight + additionalHeight + width;
+				this.Height = bodyHeight + additionalHeight + headerHeight;
 			}
 		}
 
@@ -230,7 +230,7 @@ namespace Launcher.Dravorio
 
 			// Login mode shows a register link plus plain "or login" text. Register mode shows
 			// plain text plus a login link.
-			bool authState = _currentState == AuthWindowState.Login;
+			bool isLoginState = _currentState == AuthWindowState.Login;
 
 			Run registerRun = new Run(LionKeys.AuthButtonRegister);
 			Run registerDescriptionRun = new Run(LionKeys.AuthButtonRegisterOr + " ");
@@ -260,7 +260,7 @@ namespace Launcher.Dravorio
 			// The inlines are rebuilt on every refresh, so old hyperlinks and their click handlers
 			// are dropped.
 			LoginRegisterButtons.Inlines.Clear();
-			if (authState) {
+			if (isLoginState) {
 				LoginRegisterButtons.Inlines.Add(registerHyperlink);
 				LoginRegisterButtons.Inlines.Add(loginDescriptionRun);
 			}
@@ -305,23 +305,23 @@ namespace Launcher.Dravorio
 			// inline collection at a time.
 			Run agreeRun = new Run(LionKeys.AuthTextAgreePolicyBegin + " ");
 			Run andRun = new Run(" " + LionKeys.AuthTextAgreePolicyAnd + " ");
-			Run noneRun = new Run(", ");
-			Run noneRun2 = new Run(", ");
+			Run commaRun = new Run(", ");
+			Run secondCommaRun = new Run(", ");
 
 			agreeRun.FontFamily = AgreeTermsCheckbox.FontFamily;
 			andRun.FontFamily = AgreeTermsCheckbox.FontFamily;
-			noneRun.FontFamily = AgreeTermsCheckbox.FontFamily;
-			noneRun2.FontFamily = AgreeTermsCheckbox.FontFamily;
+			commaRun.FontFamily = AgreeTermsCheckbox.FontFamily;
+			secondCommaRun.FontFamily = AgreeTermsCheckbox.FontFamily;
 
 			agreeRun.Foreground = AgreeTermsCheckbox.Foreground;
 			andRun.Foreground = AgreeTermsCheckbox.Foreground;
-			noneRun.Foreground = AgreeTermsCheckbox.Foreground;
-			noneRun2.Foreground = AgreeTermsCheckbox.Foreground;
+			commaRun.Foreground = AgreeTermsCheckbox.Foreground;
+			secondCommaRun.Foreground = AgreeTermsCheckbox.Foreground;
 
 			agreeRun.FontSize = AgreeTermsCheckbox.FontSize;
 			andRun.FontSize = AgreeTermsCheckbox.FontSize;
-			noneRun.FontSize = AgreeTermsCheckbox.FontSize;
-			noneRun2.FontSize = AgreeTermsCheckbox.FontSize;
+			commaRun.FontSize = AgreeTermsCheckbox.FontSize;
+			secondCommaRun.FontSize = AgreeTermsCheckbox.FontSize;
 
 			Run tosRun = new Run(LionKeys.AuthTextTermsOfService);
 			Run ppRun = new Run(LionKeys.AuthTextPrivacyPolicy);
@@ -378,9 +378,9 @@ namespace Launcher.Dravorio
 			inlines.Clear();
 			inlines.Add(agreeRun);
 			inlines.Add(tosHyperlink);
-			inlines.Add(noneRun);
+			inlines.Add(commaRun);
 			inlines.Add(ppHyperlink);
-			inlines.Add(noneRun2);
+			inlines.Add(secondCommaRun);
 			inlines.Add(paymentHyperlink);
 			inlines.Add(andRun);
 			inlines.Add(refundHyperlink);
