@@ -58,17 +58,12 @@ namespace Launcher.Dravorio
 
 		private void RefreshLogo ()
 		{
-			string path = "";
-			int bottom = 0;
-			int left = 0;
+			int width = 300;
 			Stretch stretch = Stretch.None;
-			int width = 0;
-			width = 300;
-			stretch = Stretch.None;
 			// A negative left offset shifts the logo past the canvas's left edge.
-			left = -12;
-			bottom = 0;
-			path = "logo/tb_logo.png";
+			int left = -12;
+			int bottom = 0;
+			string path = "logo/tb_logo.png";
 
 			Uri uri = null;
 			// If the combined path does not form an absolute URI, the logo stays empty and keeps
@@ -430,13 +425,13 @@ namespace Launcher.Dravorio
 		{
 			App.Log.Error(string.Format("Login error: code - {0}, message - {1}", code, message));
 			// Only the codes listed here show a tooltip. Any other code is only logged.
-			if (code == 0x9) {
+			if (code == 9) {
 				PasswordInput.ShowTooltip(LionKeys.AuthTextWrongPassword);
 			}
-			if (code == 0xb || code == 0xf) {
+			if (code == 11 || code == 15) {
 				PasswordInput.ShowTooltip(LionKeys.AuthTextWrongPassword);
 			}
-			if (code == 0x10) {
+			if (code == 16) {
 				EmailInput.ShowTooltip(LionKeys.GeneralTextWrongData);
 			}
 		}
@@ -446,13 +441,13 @@ namespace Launcher.Dravorio
 			App.Log.Error(string.Format("Register error: code - {0}, message - {1}", code, message));
 			// Several checks are not exclusive, so a later tooltip on the same field follows an
 			// earlier one.
-			if (code == 0x15) {
+			if (code == 21) {
 				PasswordInput.ShowTooltip(LionKeys.AccountPasswordShortError);
 			}
-			if (code == 0x12) {
+			if (code == 18) {
 				EmailInput.ShowTooltip(LionKeys.AuthTextAlreadyRegistered);
 			}
-			if ((code == 0x10 || code == 0x13)) {
+			if (code == 16 || code == 19) {
 				EmailInput.ShowTooltip(LionKeys.GeneralTextWrongData);
 			}
 		}

@@ -21,14 +21,13 @@ namespace Launcher.Dravorio
 
 		private void Window_Loaded(object sender, RoutedEventArgs e)
 		{
-			if (Launcher.Framework.Translator.GetLanguage() == LocaleType.ar_AR)
+			if (Translator.GetLanguage() == LocaleType.ar_AR)
 			{
 				// Arabic is laid out right to left.
 				this.FlowDirection = FlowDirection.RightToLeft;
 			}
 
-			Application app = App.Current;
-			Window mainWindow = app.MainWindow;
+			Window mainWindow = App.Current.MainWindow;
 			if (mainWindow != null)
 			{
 				// Отцентровка по координатам основного окна

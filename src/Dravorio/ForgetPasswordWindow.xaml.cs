@@ -30,22 +30,16 @@ namespace Launcher.Dravorio
 			InfoTextBlock.Text = LionKeys.ForgotTextInfoWillBeSent;
 
             // ToUpper uses the current culture.
-            ResetButton.TextContent = ((String)LionKeys.ForgotButtonReset).ToUpper();
+            ResetButton.TextContent = LionKeys.ForgotButtonReset.ToUpper();
         }
 
 		private void RefreshLogo()
         {
-            String logoAsset;
-            Int32 logoBottom;
-            Int32 logoLeft;
-            Stretch logoStretch;
-            Int32 logoWidth;
-
-                logoWidth = 300;
-                logoStretch = Stretch.None;
-                logoLeft = -12;
-                logoBottom = 0;
-                logoAsset = "logo/tb_logo.png";
+            Int32 logoWidth = 300;
+            Stretch logoStretch = Stretch.None;
+            Int32 logoLeft = -12;
+            Int32 logoBottom = 0;
+            String logoAsset = "logo/tb_logo.png";
 
             Uri logoUri;
 
@@ -76,7 +70,7 @@ namespace Launcher.Dravorio
 
 			// The request is sent only for a non-empty address. Whitespace-only text still passes
 			// this check.
-			Boolean sentOk = Commander.Execute(new MobileResetEmailPassword(email), 
+			Commander.Execute(new MobileResetEmailPassword(email), 
 				
 				// success
 				() =>

@@ -62,10 +62,10 @@ namespace Launcher.Dravorio
         {
             App.Log.Info("[MainWindow::SetLogo] Logo setup started...");
 			
-			string path = string.Empty;
+			string path;
 
             // Only Russian gets its own logo; every other language uses the English one.
-            if (Launcher.Framework.Translator.GetLanguage() == LocaleType.ru_RU)
+            if (Translator.GetLanguage() == LocaleType.ru_RU)
             {
                 path = "logo/triumph_logo_ru.png";
             }
@@ -154,11 +154,7 @@ namespace Launcher.Dravorio
 
         private void RefreshCopyrights()
         {
-            string copyrights = string.Empty;
-
-                copyrights = "Triumph: Dawn of Power / Триумф: Рождение Империй Copyright WELNETIX LIMITED 2018. All rights reserved to their respective owners.";
-            
-            Copyrights.Text = copyrights;
+            Copyrights.Text = "Triumph: Dawn of Power / Триумф: Рождение Империй Copyright WELNETIX LIMITED 2018. All rights reserved to their respective owners.";
         }
 
         private void RefreshState()
@@ -209,8 +205,8 @@ namespace Launcher.Dravorio
 
         private void RefreshLanguageGrid()
         {
-            CurrentLanguageName.Text = LocaleTypeUtils.ToISO(Launcher.Framework.Translator.GetLanguage());
-            foreach (var lang in Launcher.Framework.Translator.AvailableLanguages)
+            CurrentLanguageName.Text = LocaleTypeUtils.ToISO(Translator.GetLanguage());
+            foreach (var lang in Translator.AvailableLanguages)
             {
                 LanguagesList.Children.Add(new LanguageButton(lang));
             }
@@ -298,11 +294,11 @@ namespace Launcher.Dravorio
         {
             if (_currentState == MainWindowState.Play)
             {
-                InstallPlayButton.TextContent = ((string) LionKeys.MainButtonPlay).ToUpper();
+                InstallPlayButton.TextContent = LionKeys.MainButtonPlay.ToUpper();
             }
             else if (_currentState == MainWindowState.Install)
             {
-                InstallPlayButton.TextContent = ((string) LionKeys.MainButtonDownload).ToUpper();
+                InstallPlayButton.TextContent = LionKeys.MainButtonDownload.ToUpper();
             }
             // Removing before adding keeps exactly one handler attached, because this runs every
             // time the state is refreshed.
@@ -409,7 +405,7 @@ namespace Launcher.Dravorio
 
         private void MainWindowNew_OnLoaded(object sender, RoutedEventArgs e)
         {
-            if (Launcher.Framework.Translator.GetLanguage() == LocaleType.ar_AR)
+            if (Translator.GetLanguage() == LocaleType.ar_AR)
             {
                 FlowDirection = System.Windows.FlowDirection.RightToLeft;
                 // Right-to-left flow mirrors the images in the window. Flipping the background

@@ -163,7 +163,7 @@ namespace Launcher.Dravorio
       _avatar = tether.User_avatar;
       _name = tether.User_name;
 
-      if (Commander.Execute<WriteUserData>() == true)
+      if (Commander.Execute<WriteUserData>())
       {
         return true;
       }

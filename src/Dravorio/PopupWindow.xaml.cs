@@ -17,7 +17,7 @@ namespace Launcher.Dravorio
 
         private void PopupWindow_OnLoaded(object sender, RoutedEventArgs e)
         {
-            if (Launcher.Framework.Translator.GetLanguage() == LocaleType.ar_AR)
+            if (Translator.GetLanguage() == LocaleType.ar_AR)
             {
                 // Arabic is laid out right to left.
                 FlowDirection = FlowDirection.RightToLeft;

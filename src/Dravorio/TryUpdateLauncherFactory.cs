@@ -41,7 +41,7 @@ namespace Launcher.Dravorio
 				catch (Exception ex)
 				{
 					App.Log.Error(ex);
-					Fail((uint)0, ex.Message);
+					Fail(0, ex.Message);
 				}
 			}
 
